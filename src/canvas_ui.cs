@@ -81,6 +81,7 @@ public class canvas_ui : MonoBehaviour {
 
 	}
 	public void Next(){
+		Time.timeScale = 1f;
         Loading.SetActive(true);
         // The next level goes back through vehicle selection before play.
         Constants.selectedLevel++;
