@@ -41,6 +41,7 @@ namespace UnityEngine
 			if (obj is GameObject g)
 			{
 				GameObject.all.Remove(g);
+				g.transform.parent = null;
 				g.components.ForEach(x => x.destroyed = true);
 				foreach (var child in g.transform.children.ToList()) Destroy(child.gameObject);
 			}
