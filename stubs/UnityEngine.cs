@@ -92,12 +92,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (var b in components.OfType<MonoBehaviour>().ToList())
-			{
-				var m = b.GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				if (m == null) continue;
-				received = true;
-				Engine.Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
-			}
+				received |= Engine.Call(b, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
@@ -277,19 +272,20 @@ namespace UnityEngine
 		public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static List<(Object obj, float time)> timedDestroys = new List<(Object, float)>();
 
-		internal static void Call(MonoBehaviour b, MethodInfo m, object[] args)
+		/// <summary>Calls the script's method of that name, public or private, if it has one; an exception is logged.</summary>
+		internal static bool Call(MonoBehaviour b, string method, object value)
 		{
-			try { m.Invoke(b, args); }
+			var m = b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			if (m == null) return false;
+			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }); }
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+			return true;
 		}
 
 		static void CallEach(IEnumerable<MonoBehaviour> behaviours, string method)
 		{
 			foreach (var b in behaviours.Where(b => b && b.gameObject.activeInHierarchy))
-			{
-				var m = b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				if (m != null) Call(b, m, null);
-			}
+				Call(b, method, null);
 		}
 
 		/// <summary>Runs frames of the given length in seconds: Start once, Update, coroutines, LateUpdate, then timed Destroys and agent moves.</summary>
