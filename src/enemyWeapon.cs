@@ -20,12 +20,12 @@ public class enemyWeapon : MonoBehaviour
 	/// <summary>
 	/// Each spark prefab is cloned at every contact point and destroyed after half a second.
 	/// </summary>
-	new public GameObject sparkle1;
-	new public GameObject sparkle2;
+	public GameObject sparkle1;
+	public GameObject sparkle2;
 	/// <summary>
 	/// Indexed by Random.Range(0,3), which excludes 3, so at least three sources are needed.
 	/// </summary>
-	new public AudioSource[] collisionSounds;
+	public AudioSource[] collisionSounds;
 
 	// called when the enemy's weapon hits the player
 	void OnCollisionEnter(Collision other) {
