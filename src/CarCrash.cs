@@ -35,7 +35,7 @@ public class CarCrash : MonoBehaviour {
 
 	void OnTriggerEnter (Collider target){
 		if (target.tag == "CarCrash") {
-            GameObject sparks = Instantiate(this.Explosion, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+            GameObject sparks = Instantiate(this.Explosion, gameObject.transform.position, gameObject.transform.rotation);
             sparks.transform.parent = gameObject.transform;
             AudioSource.PlayClipAtPoint(shootSound, transform.position);
         }

@@ -50,13 +50,13 @@ public class enemyWeapon : MonoBehaviour
 			foreach(ContactPoint contact in other.contacts) {
 
 				// make a clone of sparkle1 and save it to a variable, pass the the point of contact the sparkle will be placed on inside the "contact" variable
-				GameObject clone1 = Instantiate (sparkle1, contact.point, Quaternion.identity) as GameObject;
+				GameObject clone1 = Instantiate (sparkle1, contact.point, Quaternion.identity);
 
 				// wait .5 seconds then destroy the clone variable
 				Destroy(clone1, .5f);
 
 				// make a clone of sparkle2 and save it to a variable, pass the the point of contact the sparkle will be placed on inside the "contact" variable
-				GameObject clone2 = Instantiate (sparkle2, contact.point, Quaternion.identity) as GameObject;
+				GameObject clone2 = Instantiate (sparkle2, contact.point, Quaternion.identity);
 
 				// wait .5 seconds then destroy the clone2 variable
 				Destroy(clone2, .5f);
