@@ -29,10 +29,10 @@ public class heliRandomPatrol : MonoBehaviour
         
          gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(waypoints[currentWp].transform.position);
         Debug.LogError(currentWp);
-        StartCoroutine(CivillianMovem());
+        StartCoroutine(Patrol());
     }
 
-    IEnumerator CivillianMovem()
+    IEnumerator Patrol()
     {
         while (true)
         {
